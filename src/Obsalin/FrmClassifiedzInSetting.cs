@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using WebView2.DevTools.Dom;
+using Z.ExtensionMethods;
 
 namespace Obsalin
 {
