@@ -27,10 +27,16 @@ public class FrmTemplate : Form
     public FrmTemplate(Account account, Form frmMenu, Form form)
     {
         Text = account.Name;
+        Embed(form, this);
+    }
+
+    public static void Embed(Form form, Control into)
+    {
         form.TopLevel = false;
         form.FormBorderStyle = FormBorderStyle.None;
         form.Dock = DockStyle.Fill;
-        Controls.Add(form);
+        into.Controls.Add(form);
+        form.BringToFront();
         form.Show();
     }
 }
@@ -47,28 +53,26 @@ public static class BaseConfig<T> where T : new()
     public static T Current { get; set; } = new T();
 }
 
-/// <summary>The label texts, in English.</summary>
 public class CT
 {
-    public string Options { get; set; } = "Options";
-    public string Filters { get; set; } = "Filters";
-    public string Login { get; set; } = "Login";
-    public string Username { get; set; } = "Username";
-    public string Password { get; set; } = "Password";
-    public string IsSaveOnlyHasPhone { get; set; } = "Save only sellers with a phone";
-    public string Interval { get; set; } = "Interval";
-    public string GetList { get; set; } = "Get list";
-    public string NextPage { get; set; } = "Next page";
-    public string GetDetail { get; set; } = "Get detail";
-    public string Seconds { get; set; } = "seconds";
-    public string FilterBlockedUrls { get; set; } = "Blocked URLs (one a line)";
-    public string ResetDefault { get; set; } = "Reset to default";
-    public string PhoneInitial { get; set; } = "Phone initial";
+    public string Options = "Options";
+    public string Filters = "Filters";
+    public string Login = "Login";
+    public string Username = "Username";
+    public string Password = "Password";
+    public string IsSaveOnlyHasPhone = "Save only sellers with a phone";
+    public string Interval = "Interval";
+    public string GetList = "Get list";
+    public string NextPage = "Next page";
+    public string GetDetail = "Get detail";
+    public string Seconds = "seconds";
+    public string FilterBlockedUrls = "Blocked URLs (one a line)";
+    public string ResetDefault = "Reset to default";
+    public string PhoneInitial = "Phone initial";
 }
 
 public static class StringHelper
 {
-    /// <summary>The text between the first start and the next end after it; "" when either is missing.</summary>
     public static string GetBetween(string text, string start, string end)
     {
         int from = text.IndexOf(start, StringComparison.Ordinal);

@@ -11,22 +11,17 @@ static class Program
     [STAThread]
     static void Main()
     {
-        var plugins = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Obsalin.dll"));
-        var type = plugins.GetTypes().First(t => typeof(IPlugin2).IsAssignableFrom(t));
+        var types = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Obsalin.dll")).GetTypes();
         var menu = new Form { Width = 900, Height = 600 };
         var account = new Account { Code = "demo", Id = 1, Name = "Demo" };
-        var plugin = (IPlugin2)Activator.CreateInstance(type, account, menu);
+        var plugin = (IPlugin2)Activator.CreateInstance(types.First(typeof(IPlugin2).IsAssignableFrom), account, menu);
         menu.Text = plugin.Name();
-        var template = plugin.PluginForm();
-        template.TopLevel = false;
-        template.FormBorderStyle = FormBorderStyle.None;
-        template.Dock = DockStyle.Fill;
         var bar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 35 };
         bar.Controls.Add(MenuButton("Start", () => plugin.Start()));
         bar.Controls.Add(MenuButton("Stop", plugin.Stop));
         bar.Controls.Add(MenuButton("Reset count", plugin.ResetCount));
-        menu.Controls.AddRange(new Control[] { template, bar });
-        template.Show();
+        menu.Controls.Add(bar);
+        FrmTemplate.Embed(plugin.PluginForm(), menu);
         Application.Run(menu);
     }
 

@@ -1,6 +1,5 @@
 // Stand-in for Z.ExtensionMethods (not served here): the string extensions the plug-in calls.
-// EncryptRSA and DecryptRSA use a key pair kept in a key container named after the key, so that
-// DecryptRSA undoes EncryptRSA with the same key, the key "" included.
+// The RSA key pair is kept in a container named after the key, so that the key "" works too.
 using System;
 using System.Security.Cryptography;
 using System.Text;

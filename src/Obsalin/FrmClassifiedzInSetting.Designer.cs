@@ -1,4 +1,5 @@
 using Sunny.UI;
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -46,18 +47,12 @@ namespace Obsalin
             this.FilterUrls = new UITextBox { Location = new Point(10, 35), Size = new Size(370, 340), Multiline = true, ScrollBars = ScrollBars.Vertical };
             this.Tab1.SuspendLayout();
             this.SuspendLayout();
-            // 
-            // PhoneFormat
-            // 
             this.PhoneFormat.Items.AddRange(new object[] { "0812-3456-7890", "+62 812-3456-7890" });
-            this.PhoneFormat.SelectedIndexChanged += new System.EventHandler(this.PhoneFormat_SelectedIndexChanged);
-            this.IsSaveOnlyHasPhone.CheckedChanged += new System.EventHandler(this.IsSaveOnlyHasPhone_CheckedChanged);
-            this.FilterPhoneInitial.TextChanged += new System.EventHandler(this.FilterPhoneInitial_TextChanged);
-            this.BtnReset.Click += new System.EventHandler(this.BtnReset_Click);
-            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-            // 
-            // TabOptions
-            // 
+            this.PhoneFormat.SelectedIndexChanged += new EventHandler(this.PhoneFormat_SelectedIndexChanged);
+            this.IsSaveOnlyHasPhone.CheckedChanged += new EventHandler(this.IsSaveOnlyHasPhone_CheckedChanged);
+            this.FilterPhoneInitial.TextChanged += new EventHandler(this.FilterPhoneInitial_TextChanged);
+            this.BtnReset.Click += new EventHandler(this.BtnReset_Click);
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.TabOptions.Controls.AddRange(new Control[] {
                 this.LblLogin, this.LblUsername, this.Username, this.LblPassword, this.Password,
                 this.LblOptions, this.IsSaveOnlyHasPhone, this.LblPhoneFormat, this.PhoneFormat,
@@ -66,18 +61,12 @@ namespace Obsalin
                 this.LblIntervalNextPage, this.IntervalNextPageMin, this.uiLabel7, this.IntervalNextPageMax, this.LblSecond2,
                 this.LblIntervalDetail, this.IntervalDetailMin, this.uiLabel1, this.IntervalDetailMax, this.LblSecond3,
                 this.BtnReset });
-            // 
-            // TabFilters
-            // 
             this.TabFilters.Controls.AddRange(new Control[] { this.LblFilterUrls, this.FilterUrls });
             this.Tab1.Controls.AddRange(new Control[] { this.TabOptions, this.TabFilters });
-            // 
-            // FrmClassifiedzInSetting
-            // 
             this.ClientSize = new Size(460, 480);
             this.Controls.Add(this.Tab1);
             this.Tab1.BringToFront();
-            this.Load += new System.EventHandler(this.FrmIndonesiaypComSetting_Load);
+            this.Load += new EventHandler(this.FrmIndonesiaypComSetting_Load);
             this.Tab1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
