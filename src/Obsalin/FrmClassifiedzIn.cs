@@ -85,7 +85,7 @@ namespace Obsalin
                             await Wait(cfg.IntervalDetailMin, cfg.IntervalDetailMax);
                         }
                         url = (string)list.SelectToken("metadata.next_page_url");
-                        if (string.IsNullOrEmpty(url) || !Session.IsProcessing) continue;
+                        if (string.IsNullOrEmpty(url) || !Session.IsProcessing) break;
                         await Wait(cfg.IntervalNextPageMin, cfg.IntervalNextPageMax);
                         Session.Page++;
                     }
