@@ -125,6 +125,7 @@ namespace Obsalin
                 if (FilterUrls.Text.Right(1) == "滄") FilterUrls.Text = FilterUrls.Text.Left(FilterUrls.Text.Length - 1);
 
                 exceptionInd = 3;
+                foreach (var box in new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax }) Convert.ToInt32(box.Text);
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA("");
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -142,6 +143,7 @@ namespace Obsalin
             catch (Exception exception)
             {
                 App.Debug($"ind: {exceptionInd} {exception.Message}", "ታቔቜቕ");
+                DialogResult = DialogResult.None;
             }
          
         }

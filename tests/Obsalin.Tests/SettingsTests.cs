@@ -50,10 +50,12 @@ namespace Obsalin.Tests
                 Field<TextBox>(dialog, "IntervalListMin").Text = "3";
                 Field<TextBox>(dialog, "IntervalNextPageMin").Text = "soon";
                 Field<Button>(dialog, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+                dialog.Close();
             });
             Console.SetOut(console);
             Assert.Contains("ind: 3", output.ToString());
-            Assert.Equal(3, plugin.FrmPlugin.Session.Cfg.IntervalListMin);
+            Assert.Equal(0, plugin.FrmPlugin.Session.Cfg.IntervalListMin);
             Assert.Equal(0, plugin.FrmPlugin.Session.Cfg.IntervalNextPageMin);
         }
 
