@@ -138,7 +138,7 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception exception)
             {
