@@ -66,7 +66,7 @@ namespace Obsalin
             this.ClientSize = new Size(460, 480);
             this.Controls.Add(this.Tab1);
             this.Tab1.BringToFront();
-            this.Load += new EventHandler(this.FrmIndonesiaypComSetting_Load);
+            this.Load += new EventHandler(this.FrmClassifiedzInSetting_Load);
             this.Tab1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -82,7 +82,7 @@ namespace Obsalin
             if (SdhInit) SetFilterPhoneInitial();
         }
 
-        private void FrmIndonesiaypComSetting_Load(object sender, EventArgs e)
+        private void FrmClassifiedzInSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
             SdhInit = true;
