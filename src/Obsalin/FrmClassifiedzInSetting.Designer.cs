@@ -29,17 +29,17 @@ namespace Obsalin
             this.LblInterval = new UILabel { Location = new Point(10, 245) };
             this.LblIntervalList = new UILabel { Location = new Point(20, 275) };
             this.IntervalListMin = new UITextBox { Location = new Point(160, 272), Width = 50 };
-            this.uiLabel11 = new UILabel { Location = new Point(215, 275), Text = "-" };
+            this.LblDash1 = new UILabel { Location = new Point(215, 275), Text = "-" };
             this.IntervalListMax = new UITextBox { Location = new Point(230, 272), Width = 50 };
             this.LblSecond1 = new UILabel { Location = new Point(285, 275) };
             this.LblIntervalNextPage = new UILabel { Location = new Point(20, 305) };
             this.IntervalNextPageMin = new UITextBox { Location = new Point(160, 302), Width = 50 };
-            this.uiLabel7 = new UILabel { Location = new Point(215, 305), Text = "-" };
+            this.LblDash2 = new UILabel { Location = new Point(215, 305), Text = "-" };
             this.IntervalNextPageMax = new UITextBox { Location = new Point(230, 302), Width = 50 };
             this.LblSecond2 = new UILabel { Location = new Point(285, 305) };
             this.LblIntervalDetail = new UILabel { Location = new Point(20, 335) };
             this.IntervalDetailMin = new UITextBox { Location = new Point(160, 332), Width = 50 };
-            this.uiLabel1 = new UILabel { Location = new Point(215, 335), Text = "-" };
+            this.LblDash3 = new UILabel { Location = new Point(215, 335), Text = "-" };
             this.IntervalDetailMax = new UITextBox { Location = new Point(230, 332), Width = 50 };
             this.LblSecond3 = new UILabel { Location = new Point(285, 335) };
             this.BtnReset = new UISymbolButton { Location = new Point(20, 370), Width = 160 };
@@ -57,9 +57,9 @@ namespace Obsalin
                 this.LblLogin, this.LblUsername, this.Username, this.LblPassword, this.Password,
                 this.LblOptions, this.IsSaveOnlyHasPhone, this.LblPhoneFormat, this.PhoneFormat,
                 this.LblFilterPhoneInitial, this.FilterPhoneInitial, this.FilterPhoneInitialInfo, this.LblInterval,
-                this.LblIntervalList, this.IntervalListMin, this.uiLabel11, this.IntervalListMax, this.LblSecond1,
-                this.LblIntervalNextPage, this.IntervalNextPageMin, this.uiLabel7, this.IntervalNextPageMax, this.LblSecond2,
-                this.LblIntervalDetail, this.IntervalDetailMin, this.uiLabel1, this.IntervalDetailMax, this.LblSecond3,
+                this.LblIntervalList, this.IntervalListMin, this.LblDash1, this.IntervalListMax, this.LblSecond1,
+                this.LblIntervalNextPage, this.IntervalNextPageMin, this.LblDash2, this.IntervalNextPageMax, this.LblSecond2,
+                this.LblIntervalDetail, this.IntervalDetailMin, this.LblDash3, this.IntervalDetailMax, this.LblSecond3,
                 this.BtnReset });
             this.TabFilters.Controls.AddRange(new Control[] { this.LblFilterUrls, this.FilterUrls });
             this.Tab1.Controls.AddRange(new Control[] { this.TabOptions, this.TabFilters });
