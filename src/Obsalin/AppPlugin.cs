@@ -24,10 +24,8 @@ namespace Obsalin
 		}
 		public string Name()
 		{
-			string code = Account.Code;
-			string s = "\ud8a6";
-			// The result is the account code, then the string SERT returns for s, then the id.
-			return code + Module1.SERT(s, 1148573831) + Account.Id;
+			// The result is the account code, then the string SERT returns, then the id.
+			return Account.Code + Module1.SERT("\ud8a6", 1148573831) + Account.Id;
 		}
 		public FrmTemplate PluginForm()
 		{
@@ -35,7 +33,7 @@ namespace Obsalin
 		}
 		public void Stop()
 		{
-			((Form)FrmPlugin).Close();
+			FrmPlugin.Close();
 		}
 		public async Task Start()
 		{
