@@ -240,7 +240,7 @@ namespace Obsalin
             }
             catch (Exception exception)
             {
-                App.Debug($"{"" + exception.Message}", "\uF351\uF366\uF366\uF37B\uF366");
+                App.Debug(exception.Message, "\uF351\uF366\uF366\uF37B\uF366");
             }
 
             FilterPhoneInitialInfo.Text = s + "鷠鷮" + BaseConfig<CT>.Current.PhoneInitial;
