@@ -11,7 +11,7 @@ using System.Reflection;
 internal class Module1
 {
 	[DllImport("kernel32.dll")]
-	private static extern unsafe bool VirtualProtect(byte* p0, int p1, uint p2, ref uint p3);
+	private static extern unsafe bool VirtualProtect(byte* lpAddress, int dwSize, uint flNewProtect, ref uint lpflOldProtect);
 	public static string SERT(string e, int n)
 	{
 		// Only callers in this same assembly get a result; a call from any other assembly gets
